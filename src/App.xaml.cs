@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace loamic
+{
+    public partial class App : Application
+    {
+    }
+}
