@@ -425,7 +425,7 @@ namespace loamic
                             }
                             else if (buyingprice > 1000000 )
                             {
-                                stampduty = 37125 + (buyingprice - 1000000) * 0.0575;
+                                stampduty = 30850 + (buyingprice - 1000000) * 0.0575;
                                 StampDuty.Text = string.Format(new CultureInfo(""), "{0:N2}", stampduty);
                             }
 
@@ -510,7 +510,7 @@ namespace loamic
                         
                         else if (buyingprice > 725000 )
                         {
-                            stampduty = 28435 + (buyingprice - 725000) * 0.0515;
+                            stampduty = 28453 + (buyingprice - 725000) * 0.0515;
                             StampDuty.Text = string.Format(new CultureInfo(""), "{0:N2}", stampduty);
                         }
                         break;
