@@ -20,6 +20,9 @@ namespace loamic
         string fileName;
         public MainWindow()
         {
+            // The boxes are parsed in the invariant culture they are rewritten in, so "N2" text
+            // such as 650,000.00 reads back under any regional settings.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("");
 
             InitializeComponent();
             
@@ -41,11 +44,11 @@ namespace loamic
             {
                 oldhouseprice = Convert.ToDouble(OldHouse.Text);
                 saleprice = Convert.ToDouble(SalePrice.Text);
+                mortgageamt = Convert.ToDouble(OldMortgage.Text);
                 grossprofit = saleprice - mortgageamt;
                 // CultureInfo("") is the invariant culture, so every figure shows with a comma
                 // group separator and a dot decimal, whatever the user's regional settings.
                 GrossProfit.Content = string.Format(new CultureInfo(""), "{0:N2}", grossprofit);
-                mortgageamt = Convert.ToDouble(OldMortgage.Text);
                 // Gross capital gain is sale minus original purchase price, before selling costs.
                 // Example: 650,000 - 400,000 = 250,000.
                 grosscg = saleprice - oldhouseprice;
@@ -99,7 +102,8 @@ namespace loamic
 
                 else
                 {
-                    capitalinloan = 0;
+                    // With no costs, the profit less tax is carried to the new house.
+                    capitalinloan = grossprofit - CGTaxCal(grosscg);
                 }
                 CapitalNH.Content= string.Format(new CultureInfo(""),"{0:N2}",capitalinloan);
 
@@ -115,6 +119,7 @@ namespace loamic
                 newloan = buyingprice - (capitalinloan + mydeposit);
 
                 LoanAmount.Content =string.Format(new CultureInfo(""),"{0:N2}",newloan);
+                LoanAmount.ClearValue(Label.ForegroundProperty);
 
 
 
